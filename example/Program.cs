@@ -2,11 +2,13 @@ using AutoMapper;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using VelraTro.AutoMapper;
 using VelraTro.Model;
 
 var provider = new ServiceCollection().AddAutoMapperProfile<UserProfile>().ConfigureAutoMapper().BuildServiceProvider();
 var mapper = provider.GetRequiredService<IMapper>();
+Console.WriteLine($"container holds the shared mapper: {mapper == AutoMapperConfigurationExtensions.GetMapper()}");
 
 var dto = new User { Name = "Ann", Age = 30 }.Convert<UserDto>();
 Console.WriteLine($"entity to dto: {dto.Name}, {dto.Age}");
@@ -19,7 +21,7 @@ foreach (var item in dtos.ConvertAll<UserDto, User>())
     Console.WriteLine($"list item: {item.Name}, {item.Age}");
 
 var page = new PagedList<UserDto>(dtos, 10, 2, 4).Convert<UserDto, User>();
-Console.WriteLine($"page {page.CurrentPageIndex} of size {page.PageSize}, {page.TotalItemCount} in all: {string.Join(", ", mapper.Map<IEnumerable<UserDto>>(page.Items))}");
+Console.WriteLine($"page {page.CurrentPageIndex} of size {page.PageSize}, {page.TotalItemCount} in all: {string.Join(", ", page.Items.Select(u => u.Name))}");
 
 public class User : IDataEntity
 {
@@ -40,8 +42,6 @@ public class UserDto
     public string Name { get; set; }
 
     public int Age { get; set; }
-
-    public override string ToString() => $"{Name} ({Age})";
 }
 
 public class UserProfile : AutoMapperConfiguration
