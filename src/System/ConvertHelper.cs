@@ -18,7 +18,7 @@ namespace System
         public static PagedList<TReultItem> Convert<TInItem, TReultItem>(this IPagedList<TInItem> source)
             => source == null
             ? null
-            : new PagedList<TReultItem>(Mapper.Map<IEnumerable<TReultItem>>(source.Items),
+            : new PagedList<TReultItem>(ClearAll(Mapper.Map<IEnumerable<TReultItem>>(source.Items)),
                                         source.TotalItemCount,
                                         source.PageSize,
                                         source.CurrentPageIndex);
@@ -86,7 +86,20 @@ namespace System
         /// the whole sequence.
         /// </summary>
         public static IEnumerable<TDestination> ConvertAll<TSource, TDestination>(this IEnumerable<TSource> source)
-            => source == null || source.Count() == 0 ? null : Mapper.Map<IEnumerable<TSource>, IEnumerable<TDestination>>(source);
+            => source == null || source.Count() == 0 ? null : ClearAll(Mapper.Map<IEnumerable<TSource>, IEnumerable<TDestination>>(source));
+
+        private static IEnumerable<T> ClearAll<T>(IEnumerable<T> items)
+        {
+            foreach (var item in items ?? Enumerable.Empty<T>())
+            {
+                if (item is IDataEntity entity)
+                {
+                    entity.Clear();
+                }
+            }
+
+            return items;
+        }
 
         private static AutoMapper.IMapper Mapper => AutoMapperConfigurationExtensions.GetMapper();
     }

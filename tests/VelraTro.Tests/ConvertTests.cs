@@ -99,6 +99,7 @@ namespace VelraTro.Tests
             var entities = Dtos.ConvertAll<Dto, Entity>();
 
             Assert.Equal(new[] { "a", "b" }, entities.Select(e => e.Name));
+            Assert.All(entities, e => Assert.False(e.Changed));
             Assert.Null(((IEnumerable<Dto>)null).ConvertAll<Dto, Entity>());
             Assert.Null(new Dto[0].ConvertAll<Dto, Entity>());
         }
@@ -109,6 +110,7 @@ namespace VelraTro.Tests
             var page = new PagedList<Dto>(Dtos, 12, 2, 3).Convert<Dto, Entity>();
 
             Assert.Equal(new[] { "a", "b" }, page.Items.Select(e => e.Name));
+            Assert.All(page.Items, e => Assert.False(e.Changed));
             Assert.Equal((12, 2, 3), (page.TotalItemCount, page.PageSize, page.CurrentPageIndex));
             Assert.Null(((IPagedList<Dto>)null).Convert<Dto, Entity>());
         }
