@@ -15,10 +15,10 @@ namespace System
         /// Returns null for a null list; otherwise maps only the items and keeps the total count,
         /// page size and page index unchanged.
         /// </summary>
-        public static PagedList<TReultItem> Convert<TInItem, TReultItem>(this IPagedList<TInItem> source)
+        public static PagedList<TResultItem> Convert<TInItem, TResultItem>(this IPagedList<TInItem> source)
             => source == null
             ? null
-            : new PagedList<TReultItem>(ClearAll(Mapper.Map<IEnumerable<TReultItem>>(source.Items)),
+            : new PagedList<TResultItem>(ClearAll(Mapper.Map<IEnumerable<TResultItem>>(source.Items)),
                                         source.TotalItemCount,
                                         source.PageSize,
                                         source.CurrentPageIndex);
