@@ -11,13 +11,13 @@ namespace Microsoft.Extensions.DependencyInjection
         /// call are never included.
         /// </summary>
         private static AutoMapper.IMapper _mapper;
-        private static readonly List<Type> _profile = new List<Type>();
+        private static readonly List<Type> _profiles = new List<Type>();
 
-        public static IServiceCollection AddAutoMapperProfile<IProfile>(this IServiceCollection services) where IProfile : AutoMapperConfiguration, new()
+        public static IServiceCollection AddAutoMapperProfile<TProfile>(this IServiceCollection services) where TProfile : AutoMapperConfiguration, new()
         {
             // Must run before anything resolves or uses the mapper, since the mapper is cached on
             // first build.
-            _profile.Add(typeof(IProfile));
+            _profiles.Add(typeof(TProfile));
 
             return services;
         }
@@ -34,7 +34,7 @@ namespace Microsoft.Extensions.DependencyInjection
         public static AutoMapper.IMapper GetMapper()
             => _mapper ??= new AutoMapper.MapperConfiguration(cfg =>
             {
-                foreach (var type in _profile)
+                foreach (var type in _profiles)
                 {
                     cfg.AddProfile(type);
                 }
