@@ -47,7 +47,7 @@ namespace System
         {
             // Unlike the overload above, this has no null check, so source.GetType() throws on a
             // null source.
-            var result = (TDestination)Mapper.Map(source, (object)destination, source.GetType(), typeof(TDestination));
+            var result = (TDestination)Mapper.Map(source, destination, source.GetType(), typeof(TDestination));
 
             if (result is IDataEntity entity)
             {
