@@ -19,9 +19,9 @@ namespace System
             => source == null
             ? null
             : new PagedList<TResultItem>(ClearAll(Mapper.Map<IEnumerable<TResultItem>>(source.Items)),
-                                        source.TotalItemCount,
-                                        source.PageSize,
-                                        source.CurrentPageIndex);
+                                         source.TotalItemCount,
+                                         source.PageSize,
+                                         source.CurrentPageIndex);
 
         /// <summary>
         /// Uses the runtime type of the source, so a map must exist for that exact type, not just
